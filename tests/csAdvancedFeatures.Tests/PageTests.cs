@@ -26,9 +26,9 @@ namespace csAdvancedFeatures.Tests
 			return client;
 		}
 
-		private string Get(string page)
+		private string Get(string page, string userAgent = "curl")
 		{
-			return Browser("curl").GetStringAsync(Root + page).Result;
+			return Browser(userAgent).GetStringAsync(Root + page).Result;
 		}
 
 		// Posts the page back with its own hidden fields and the given ones.
@@ -47,7 +47,7 @@ namespace csAdvancedFeatures.Tests
 		[Fact]
 		public void StartPageSendsInternetExplorerOnAndTellsOthersWhatTheyLack()
 		{
-			string ie = Browser("Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1)").GetStringAsync(Root + "WebForm1.aspx").Result;
+			string ie = Get("WebForm1.aspx", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1)");
 			Assert.Contains("<script>window.navigate('frameset.htm')</script>", ie);
 
 			string other = Get("WebForm1.aspx");

@@ -23,8 +23,9 @@ namespace csAdvancedFeatures.Tests
 				RedirectStandardOutput = true,
 				RedirectStandardError = true
 			};
-			start.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
-			start.ErrorDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
+			DataReceivedEventHandler keep = (sender, e) => { lock (output) output.AppendLine(e.Data); };
+			start.OutputDataReceived += keep;
+			start.ErrorDataReceived += keep;
 			start.Start();
 			start.BeginOutputReadLine();
 			start.BeginErrorReadLine();
