@@ -56,12 +56,22 @@ namespace csAdvancedFeatures
 
 		private void butSend_Click(object sender, System.EventArgs e)
 		{
+			if (!IsValid)
+				return;
 			MailMessage message = new MailMessage();
 			message.From = txtFrom.Text;
 			message.To = txtTo.Text;
 			message.Subject = txtSubject.Text;
 			message.Body = txtMessage.Text;
-			SmtpMail.Send(message);
+			try
+			{
+				SmtpMail.Send(message);
+			}
+			catch (Exception ex)
+			{
+				litStatus.Text = "<p>Message not sent: " + Server.HtmlEncode(ex.Message) + "</p>";
+				return;
+			}
 			txtTo.Text = "";
 			txtSubject.Text = "";
 			txtMessage.Text = "";

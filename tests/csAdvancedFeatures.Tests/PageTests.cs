@@ -92,5 +92,20 @@ namespace csAdvancedFeatures.Tests
 
 			Assert.Contains("value=\"ann@example.org\"", Get("Mail.aspx"));
 		}
+
+		[Fact]
+		public void MailSendsNothingWithoutASenderAndKeepsTheMessageWhenSendingFails()
+		{
+			string missing = PostBack("Mail.aspx", Get("Mail.aspx"), new Dictionary<string, string> { ["txtTo"] = "bob@example.org", ["butSend"] = "Send" });
+			Assert.Contains("Enter the sender's address.", missing);
+			Assert.DoesNotContain("<p>Message", missing);
+
+			string failed = PostBack("Mail.aspx", Get("Mail.aspx"), new Dictionary<string, string>
+			{
+				["txtFrom"] = "ann@example.org", ["txtTo"] = "bob", ["txtSubject"] = "Dinner", ["butSend"] = "Send"
+			});
+			Assert.Contains("Message not sent: Invalid e-mail address", failed);
+			Assert.Contains("value=\"Dinner\"", failed);
+		}
 	}
 }
